@@ -146,56 +146,66 @@ public class playsript : MonoBehaviour {
 			print("enemycounter  " + enemycounter);
 		}
 
-		// Each odd value from 1 to 19 plays one blast and steps to the next even value; values
-		// past 19 play nothing.
+		// Each odd value from 1 to 19 plays one blast, counts one in counter and steps to the next
+		// even value; values past 19 play nothing.
 		if (sphereray.countertank4 == 1) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 
 		if (sphereray.countertank4 == 3) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 5) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 7) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 9) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 11) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 13) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 15) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 17) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
 		if (sphereray.countertank4 == 19) {
 			sphereray.countertank4++;
+			counter++;
 			audio.clip = blast;
 			audio.PlayOneShot(blast);
 		}
