@@ -1,0 +1,2 @@
+// Stand-in for Unity's UI namespace, which playsript imports and calls nothing from.
+namespace UnityEngine.UI { }
