@@ -36,7 +36,7 @@ public static class Program
 		return play;
 	}
 
-	// Puts the target on the line of fire in place of the last ("fall" drops the wood) and taps; runs frames.
+	// Puts the target on the line of fire ("fall" drops the wood), taps and runs frames.
 	public static void Run(float seconds, string target = null)
 	{
 		if (target == "fall")

@@ -246,6 +246,7 @@ public class playsript : MonoBehaviour {
                 audio.PlayOneShot(hitsound);
 				// Keeps the new projectile from colliding with the root object it spawns from.
 				Physics.IgnoreCollision(clone.collider,dragonMouthPosition.transform.root.collider);
+				StopCoroutine("firee");
 				check = true;
 			}
 		}			

@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, which is not rebuilt: only what the game's scripts call, with
-// no rotation, gravity, rendering or audio. PlayerLoop.Frame() runs one frame.
+// no rotation, gravity, rendering or audio.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -100,7 +100,6 @@ public class Component : Object
 	public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 }
 
-// No rotation: the unit faces +z and a direction stays as it is.
 public class Transform : Component
 {
 	public Vector3 position;
@@ -125,6 +124,7 @@ public class AudioSource : Component
 public class MonoBehaviour : Component
 {
 	public void StartCoroutine(string methodName) { PlayerLoop.Next((IEnumerator)PlayerLoop.Call(this, methodName)); }
+	public void StopCoroutine(string methodName) { PlayerLoop.routines.RemoveAll(r => r.Item1.GetType().Name.StartsWith("<" + methodName + ">")); }
 	public static void print(object message) { Debug.Log(message); }
 }
 
@@ -175,7 +175,7 @@ public static class PlayerLoop
 {
 	public const float step = 1f / 32;
 	public static List<GameObject> scene = new List<GameObject>();
-	static List<(IEnumerator, float)> routines = new List<(IEnumerator, float)>();
+	internal static List<(IEnumerator, float)> routines = new List<(IEnumerator, float)>();
 	static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 	public static void Clear()
