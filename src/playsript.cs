@@ -230,9 +230,9 @@ public class playsript : MonoBehaviour {
 		// Direction length only sets the debug line; the raycast reach comes from its 100000
 		// limit.
 		Vector3 forward = transform.TransformDirection(Vector3.forward * 10000);
-		Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward, Color.red);
+		Debug.DrawRay(transform.position + frontoffSets, forward, Color.red);
 
-		if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward,out hit,100000f)&&(TimeController.tankfire)&&(hit.collider.tag != "ground")&&(hit.collider.tag != "extra"))
+		if (Physics.Raycast(transform.position + frontoffSets, forward,out hit,100000f)&&(TimeController.tankfire)&&(hit.collider.tag != "ground")&&(hit.collider.tag != "extra"))
 		{
 
 			// With firerate 1, a shot at Time.time 10.2 blocks the next until after 11.2.
