@@ -3,11 +3,11 @@ using System.Collections;
 
 public class woodcol : MonoBehaviour {
     private Camera cam;
-    bool b;
+    bool adshown;
     void Start()
     {
         cam = GameObject.FindWithTag("MainCamera").camera;
-        b = false;
+        adshown = false;
     }
     // Update is called once per frame
     void Update()
@@ -20,21 +20,21 @@ public class woodcol : MonoBehaviour {
     {
         if (col.collider.tag == "ground")
         {
-            StartCoroutine("anim");
+            StartCoroutine("levelfailed");
         }
     }
 
-	IEnumerator anim()
+	IEnumerator levelfailed()
 	{
 		yield return new WaitForSeconds(0.5F);
 		Time.timeScale = 0;
 		Debug.Log ("level failed");
 		cam.GetComponent<GameDialogs>().Dia_Failed();
-        // The ad shows only once, even if several ground hits start anim.
-        if (!b)
+        // The ad shows only once, even if several ground hits start levelfailed.
+        if (!adshown)
         {
             AdNetwork.showChartboost("Default");
-            b = true;
+            adshown = true;
         }
 	}
 }
