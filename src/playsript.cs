@@ -31,7 +31,7 @@ public class playsript : MonoBehaviour {
     public AudioClip hitsound;
     public AudioClip blast;
     private bool check2;
-    private bool check;
+    private bool flying;
     private RaycastHit hit;
     private RaycastHit lefthit;
     private RaycastHit ritehit;
@@ -53,7 +53,7 @@ public class playsript : MonoBehaviour {
 
     void Start()
     {
-        check = false;
+        flying = false;
         count.text = "0";
         check2 = false;
         // Both counters are static, so they keep their values across scene loads and must be reset
@@ -213,17 +213,17 @@ public class playsript : MonoBehaviour {
 		if (sphereray.chunksstop) {
 			
 			Destroy (clone, 0f);
-			check = false;
+			flying = false;
 		}
 
         // step is per frame, not scaled by time, so projectile speed follows the frame rate. Each
-        // frame here starts another firee.
-        if (check)
+        // frame here starts another firetimeout.
+        if (flying)
         {
 			TimeController.tankfire = false;
             step = speed2;
             clone.transform.position = Vector3.MoveTowards(clone.transform.position, firemove, step);
-            StartCoroutine("firee");
+            StartCoroutine("firetimeout");
 
         }
 
@@ -246,8 +246,8 @@ public class playsript : MonoBehaviour {
                 audio.PlayOneShot(hitsound);
 				// Keeps the new projectile from colliding with the root object it spawns from.
 				Physics.IgnoreCollision(clone.collider,dragonMouthPosition.transform.root.collider);
-				StopCoroutine("firee");
-				check = true;
+				StopCoroutine("firetimeout");
+				flying = true;
 			}
 		}			
 	}
@@ -255,11 +255,11 @@ public class playsript : MonoBehaviour {
     /// <summary>
     /// After 5 s the projectile stops moving and is destroyed one second later.
     /// </summary>
-    IEnumerator firee()
+    IEnumerator firetimeout()
     {
 		TimeController.tankfire = false;
         yield return new WaitForSeconds(5);
-        check = false;
+        flying = false;
         Destroy(clone, 1);
     }
 

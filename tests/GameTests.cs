@@ -91,7 +91,7 @@ public class GameTests
 	public void ProjectileThatReachesNothingStopsAfter5sAndGoesASecondLater()
 	{
 		playsript unit = Program.Build(8);
-		Program.Run(1.1f, "enemy1"); // an earlier shot's firee is not to stop this
+		Program.Run(1.1f, "enemy1"); // an earlier shot's firetimeout is not to stop this
 		Program.Run(2 * PlayerLoop.step, "enemy2");
 		Object.Destroy(GameObject.FindWithTag("enemy2"), 0);
 		Program.Run(5.5f);
